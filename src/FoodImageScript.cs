@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class FoodImageScript : MonoBehaviour
+{
+
+	void Start () {}
+}

@@ -1,0 +1,38 @@
+/*
+ * Keeps one ManagerObjectScript alive across scene loads: Instance finds one in the scene on first
+ * use and logs an error if there is none, and Awake makes that one persistent while extras destroy
+ * their own component.
+ */
+using UnityEngine;
+
+public class ManagerObjectScript : MonoBehaviour {
+
+    static ManagerObjectScript instance;
+    public static ManagerObjectScript Instance
+    {
+        get
+        {
+            if (instance == null)
+            {
+                instance = (ManagerObjectScript)FindObjectOfType(typeof(ManagerObjectScript));
+
+                if (instance == null)
+                {
+                    Debug.LogError(typeof(ManagerObjectScript) + "is nothing");
+                }
+            }
+
+            return instance;
+        }
+    }
+
+    public void Awake()
+    {
+        if (this != ManagerObjectScript.Instance)
+        {
+            Destroy(this);
+            return;
+        }
+        DontDestroyOnLoad(gameObject);
+    }
+}
