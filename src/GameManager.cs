@@ -29,6 +29,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
     // Update is called once per frame
     void Update()
     {
+        gSys.touchProc();
     }
 
     public void AddUiObjectList(GameObject _gameobj)
