@@ -21,6 +21,8 @@ namespace UnityEngine
 
 		public void SetTrigger(string name) { parameterSet?.Invoke(name); }
 		public void SetInteger(string name, int value) { ints[name] = value; parameterSet?.Invoke(name); }
+		/// <summary>Stand-in only: every integer parameter set so far.</summary>
+		public IReadOnlyDictionary<string, int> integers { get { return ints; } }
 		public int GetInteger(string name) { return ints.TryGetValue(name, out int v) ? v : 0; }
 		public void SetBool(string name, bool value) { bools[name] = value; parameterSet?.Invoke(name); }
 		public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }

@@ -119,7 +119,7 @@ namespace UnityEngine
 
 		internal GameObject CloneTree(Transform parent, Dictionary<object, object> map)
 		{
-			var copy = new GameObject(name) { active = active };
+			var copy = new GameObject(map.Count == 0 ? name + "(Clone)" : name) { active = active };
 			map[this] = copy;
 			map[transform] = copy.transform;
 			copy.transform.localPosition = transform.localPosition;
@@ -212,6 +212,8 @@ namespace UnityEngine
 		}
 
 		public Transform Find(string n) { return children.FirstOrDefault(c => c.gameObject.name == n); }
+		public int childCount { get { return children.Count; } }
+		public Transform GetChild(int index) { return children[index]; }
 	}
 
 	public class RectTransform : Transform
