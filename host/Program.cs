@@ -80,6 +80,7 @@ static class Program
 	{
 		string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0 || w[0].StartsWith("#")) yield break;
+		string rest = line.Substring(w[0].Length).Trim();
 		switch (w[0])
 		{
 			case "tap":
@@ -90,7 +91,7 @@ static class Program
 				yield return 1;
 				break;
 			case "click":
-				Click(w[1]);
+				Click(rest);
 				yield return 1;
 				break;
 			case "slide":
@@ -110,7 +111,7 @@ static class Program
 				yield return (int)(float.Parse(w[1]) * 60);
 				break;
 			case "show":
-				Show(w[1]);
+				Show(rest);
 				break;
 			case "ad":
 				AdViewer.available = w[1] != "none";
@@ -185,6 +186,7 @@ static class Program
 		if (go.GetComponent<SpriteRenderer>() is SpriteRenderer sr) parts.Add("sprite=" + Describe(sr.sprite) + " shown=" + sr.enabled + " color=" + sr.color);
 		if (go.GetComponent<Slider>() is Slider slider) parts.Add("value=" + slider.value);
 		if (go.GetComponent<Canvas>() is Canvas canvas) parts.Add("canvas=" + canvas.enabled);
+		if (go.GetComponent<Camera>() is Camera camera) parts.Add("camera=" + camera.orthographicSize);
 		if (go.GetComponent<Animator>() is Animator anim)
 			foreach (var p in anim.integers) parts.Add(p.Key + "=" + p.Value);
 		if (go.GetComponent<Button>() is Button button) parts.Add("button=" + (button.enabled ? "enabled" : "disabled"));
