@@ -2,7 +2,7 @@
  * Example of the library pieces: a minimal HpExLib_Adventure and BelraLor_SelectList playing a
  * small script of their own (a background, a fade in, a face shown and moved, messages, an
  * animation, a sound, a flash, a quake, a fade out and in, then a choice in the select list that
- * jumps to one of two endings). Input from stdin, one a line:
+ * jumps to one of two endings, one with a telop). Input from stdin, one a line:
  *   tap X Y | drag X Y1 Y2 (over 10 frames, let go while still moving) | wait SECONDS
  * It prints a line whenever what is drawn changes, and the choice at the end.
  */
@@ -96,7 +96,8 @@ public class Script
 		s.Ev(BelraLor_Event.EV_TALK).Str("Hero").Str("Which way?");
 		s.Ev(BelraLor_Event.EV_SELECT).U1(0).U1(Doors.Length);
 		for (int i = 0; i < Doors.Length; i++) s.Str(Doors[i]).To(i % 2 == 1 ? "egg" : "pan");
-		s.Label("pan").Ev(BelraLor_Event.EV_TALK).Str("Hero").Str("A frying pan! Run!").Ev(501).U2(3).U2(0).Ev(BelraLor_Event.EV_END);
+		s.Label("pan").Ev(BelraLor_Event.EV_TALK).Str("Hero").Str("A frying pan! Run!").Ev(501).U2(3).U2(0);
+		s.Ev(540).U2(2).Str("The egg ran away").Str("THE END").Ev(541).Ev(BelraLor_Event.EV_END);
 		s.Label("egg").Ev(BelraLor_Event.EV_TALK).Str("Hero").Str("There is the egg, safe.").Ev(BelraLor_Event.EV_END);
 		return s.Build();
 	}
@@ -141,6 +142,7 @@ public class AdventureScene : MonoBehaviour
 		adv.bgDraw();
 		adv.mainDraw();
 		adv.drawAfter();
+		adv.drawTelop();
 		string now = string.Join(" | ", GUI.drawn.Select(d => d.what == "white"
 			? "fill(" + (int)(d.color.r * 255) + "," + (int)(d.color.g * 255) + "," + (int)(d.color.b * 255) + " a" + (int)(d.color.a * 255) + ")"
 			: d.what + "@(" + d.rect.x + "," + d.rect.y + ")"));

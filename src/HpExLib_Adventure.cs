@@ -1352,7 +1352,7 @@ public abstract class HpExLib_Adventure : BelraLor_Event
 		this.g.fillAll();
 		for (int i = 0; i < 100; i++)
 		{
-			if (this.telopData[i][0] > 0)
+			if (this.telopData[i][0] >= 0)
 			{
 				int level = 12;
 				if (this.telopData[i][1] >= 208 || this.telopData[i][1] < 20)

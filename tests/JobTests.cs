@@ -146,7 +146,8 @@ public class JobTests
 }
 
 [Collection("engine")]
-public class TitleTests
+/// <summary>The jobs that start from a save written beforehand by the game's own Save.</summary>
+public class SavedGameTests
 {
 	[Fact]
 	public void TheTitleClosesItsSplashShowsItsBackgroundBannerAndBgmAndAGoldEggForABestOf1000()
@@ -158,5 +159,23 @@ public class TitleTests
 		Assert.Contains("[host] not found: AppStartCanvas", output);
 		Assert.Contains("[show] GameTitleController/title_bg_new: active=True sprite=(640x960)", output);
 		Assert.Contains("[show] TamagoGold: active=True", output);
+	}
+
+	[Fact]
+	public void TheCollectionShowsTheBestScoreAndOpensAGotDishButNotAMissingOne()
+	{
+		string data = Engine.SaveWith(50, 9);
+		string output = HostRun.Run("click CollectionButton\nwait 1.2\nshow BestScoreNum\nshow ScrollView/Content/EggDishIcon(Clone)[9]\n" +
+			"click ScrollView/Content/EggDishIcon(Clone)[8]\nshow EggInfoCanvas\nclick ScrollView/Content/EggDishIcon(Clone)[9]\n" +
+			"show EggInfoCanvas\nshow EggInfoCanvas/Name\nshow EggInfoCanvas/Info\nshow EggInfoCanvas/EggImage\n" +
+			"click EggInfoCanvas/CloseButton\nshow EggInfoCanvas\nclick BackButton\nwait 1.2\n", data);
+		Assert.Contains("[show] BestScoreNum: active=True text=\"50\"", output);
+		Assert.Contains("EggDishIcon(Clone)[9]: active=True image=TamagoGame/MesiImage/Small/09_", output);
+		Assert.Matches(@"EggInfoCanvas: active=True canvas=False position.*\n\[show\] EggInfoCanvas: active=True canvas=True On=1", output);
+		Assert.Matches("EggInfoCanvas/Name: active=True text=\"[^\"]+\"", output);
+		Assert.Matches("EggInfoCanvas/Info: active=True text=\"[^\"]+\\\\n", output);
+		Assert.Contains("EggInfoCanvas/EggImage: active=True image=TamagoGame/MesiImage/Big/09_", output);
+		Assert.Contains("[show] EggInfoCanvas: active=True canvas=False On=0", output);
+		Assert.Matches(@"\[scene\] game_collection[\s\S]*\[scene\] game_title", output);
 	}
 }

@@ -30,6 +30,8 @@ public class LibraryTests
 		Assert.Matches(new Regex(@"adv_bg@\((?!0,0\))"), output);
 		Assert.Contains("fill(255,64,64 a200)", output);
 		Assert.Contains("\"A frying pan! Run!\"", output);
+		Assert.Contains("\"The egg ran away\"", output);
+		Assert.Contains("\"THE END\"", output);
 		Assert.DoesNotContain("There is the egg", output);
 		Assert.EndsWith("ended; chosen: Left door\n", output);
 	}
