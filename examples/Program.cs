@@ -40,6 +40,19 @@ public class ExampleList : BelraLor_SelectList
 	readonly BelraLor_Graphics g;
 	public ExampleList(BelraLor_Graphics g) { this.g = g; }
 
+	/// <summary>Three rows of 300 x 60 at (170, 360), room for 8 items.</summary>
+	public static ExampleList Make(BelraLor_Graphics g)
+	{
+		var list = new ExampleList(g);
+		list.fastInit(8, 1, 1);
+		list.setPosition(170, 360);
+		list.setSize(300, 60);
+		list.setSpace(0, 10);
+		list.setRowColumn(3, 1);
+		list.setDrawStyle(DRAW_STYLE_LIST);
+		return list;
+	}
+
 	public override void drawListUnder(int x, int y, int w, int h) { g.setColor(0, 0, 0, 128); g.fillRect(x, y, w, h); }
 	public override void drawList(int drawnum, string[] names, int[] posX, int[] posFlag, int x, int y, int w, int h, bool touchFlag)
 	{
@@ -113,14 +126,7 @@ public class AdventureScene : MonoBehaviour
 	void Start()
 	{
 		var g = new BelraLor_Graphics(640, 960);
-		var list = new ExampleList(g);
-		list.fastInit(8, 1, 1);
-		list.setPosition(170, 360);
-		list.setSize(300, 60);
-		list.setSpace(0, 10);
-		list.setRowColumn(3, 1);
-		list.setDrawStyle(BelraLor_SelectList.DRAW_STYLE_LIST);
-		adv.fastInit2(gSys, 0, new HpExLib_AdventureMessage(g), 5, t, new int[4], new int[4], new BelraLor_SelectList[] { list },
+		adv.fastInit2(gSys, 0, new HpExLib_AdventureMessage(g), 5, t, new int[4], new int[4], new BelraLor_SelectList[] { ExampleList.Make(g) },
 			new BelraLor_Animation[2], new[] { new HpExLib_Face("Hero", "adv_hero", 128, 128) });
 		adv.setSystemColor(3, new[] { 0x000000, 0xFFFFFF, 0xFF4040 });
 		adv.setFadSpeed(20);

@@ -13,7 +13,12 @@ static class HostRun
 
 	public static string Run(string commands, string data = null, string lang = "ja", int seed = 1)
 	{
-		var info = new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "host.dll")}\" --lang {lang} --data \"{data ?? NewDataFolder()}\" --seed {seed}")
+		return RunProgram("host.dll", $"--lang {lang} --data \"{data ?? NewDataFolder()}\" --seed {seed}", commands);
+	}
+
+	public static string RunProgram(string dll, string args, string commands)
+	{
+		var info = new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, dll)}\" {args}")
 		{
 			RedirectStandardInput = true,
 			RedirectStandardOutput = true,
@@ -24,7 +29,7 @@ static class HostRun
 		p.StandardInput.Write(commands.Replace("\r", ""));
 		p.StandardInput.Close();
 		string output = p.StandardOutput.ReadToEnd();
-		Assert.True(p.WaitForExit(120000), "host did not end");
+		Assert.True(p.WaitForExit(120000), dll + " did not end");
 		return output;
 	}
 

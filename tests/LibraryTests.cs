@@ -1,30 +1,13 @@
-using System.Diagnostics;
 using System.Text.RegularExpressions;
 using UnityEngine;
 
 [Collection("engine")]
 public class LibraryTests
 {
-	static string RunExample(string input)
-	{
-		var info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "adventure.dll") + "\"")
-		{
-			RedirectStandardInput = true,
-			RedirectStandardOutput = true,
-			WorkingDirectory = AppContext.BaseDirectory,
-		};
-		using Process p = Process.Start(info);
-		p.StandardInput.Write(input);
-		p.StandardInput.Close();
-		string output = p.StandardOutput.ReadToEnd();
-		Assert.True(p.WaitForExit(60000));
-		return output;
-	}
-
 	[Fact]
 	public void TheAdventureScriptReachesTheEndingItsChoicePicks()
 	{
-		string output = RunExample("wait 1\ntap 320 800\nwait 1\ntap 320 800\nwait 3\ntap 320 800\nwait 1\ntap 320 390\nwait 1\ntap 320 800\n");
+		string output = HostRun.RunProgram("adventure.dll", "", "wait 1\ntap 320 800\nwait 1\ntap 320 800\nwait 3\ntap 320 800\nwait 1\ntap 320 390\nwait 1\ntap 320 800\n");
 		Assert.Contains("\"Where did the egg go\"", output);
 		Assert.Contains("fill(0,0,0 a128)", output);
 		Assert.Matches(new Regex(@"adv_bg@\((?!0,0\))"), output);
@@ -38,13 +21,7 @@ public class LibraryTests
 
 	static (BelraLor_GSystem, ExampleList) List(int items)
 	{
-		var list = new ExampleList(new BelraLor_Graphics(640, 960));
-		list.fastInit(8, 1, 1);
-		list.setPosition(170, 360);
-		list.setSize(300, 60);
-		list.setSpace(0, 10);
-		list.setRowColumn(3, 1);
-		list.setDrawStyle(BelraLor_SelectList.DRAW_STYLE_LIST);
+		var list = ExampleList.Make(new BelraLor_Graphics(640, 960));
 		for (int i = 0; i < items; i++) list.entryItem(i, "item" + i);
 		list.startProc();
 		return (new BelraLor_GSystem(), list);
