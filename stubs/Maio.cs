@@ -9,7 +9,7 @@ using UnityEngine;
 
 public static class Maio
 {
-	public enum FailReason { Unknown, AdStockOut, NetworkConnection, NetworkClient, NetworkServer, Sdk, DownloadCancelled, VideoPlayback }
+	public enum FailReason { AdStockOut }
 
 	public static event Action<string, int, bool, string> OnFinishedAd;
 	public static event Action<string, FailReason> OnFailed;

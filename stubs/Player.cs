@@ -59,7 +59,7 @@ namespace UnityEngine
 			foreach (Animator a in Live().OfType<Animator>().Where(a => a.enabled))
 				foreach (StateMachineBehaviour s in a.behaviours) s.OnStateUpdate(a, new AnimatorStateInfo(), 0);
 			foreach (Behaviour b in Live().Where(b => b.enabled && !b.destroyed)) Send(b, "OnGUI");
-			Input.down = Input.up = false;
+			Input.down = false;
 			Input.keys.Clear();
 			Time.time += Time.deltaTime;
 			Time.realtimeSinceStartup += 1 / 60f;

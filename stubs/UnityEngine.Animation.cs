@@ -10,7 +10,6 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<string, int> ints = new Dictionary<string, int>();
-		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		internal readonly List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>();
 		public float speed = 1;
 		/// <summary>Stand-in only: the clip the current state plays, and where Play last put it.</summary>
@@ -24,8 +23,7 @@ namespace UnityEngine
 		/// <summary>Stand-in only: every integer parameter set so far.</summary>
 		public IReadOnlyDictionary<string, int> integers { get { return ints; } }
 		public int GetInteger(string name) { return ints.TryGetValue(name, out int v) ? v : 0; }
-		public void SetBool(string name, bool value) { bools[name] = value; parameterSet?.Invoke(name); }
-		public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
+		public void SetBool(string name, bool value) { parameterSet?.Invoke(name); }
 		public void Play(int stateNameHash, int layer, float normalizedTime) { this.normalizedTime = normalizedTime; }
 		public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) { return new[] { new AnimatorClipInfo { clip = clip } }; }
 

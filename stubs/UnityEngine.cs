@@ -73,7 +73,6 @@ namespace UnityEngine
 			all.Add(this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return !destroyed && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public void SetActive(bool value) { active = value; }
@@ -375,12 +374,12 @@ namespace UnityEngine
 		public static float realtimeSinceStartup { get; internal set; }
 	}
 
-	public enum KeyCode { Escape, Return, Space }
+	public enum KeyCode { Escape }
 
 	public static class Input
 	{
 		public static Vector3 mousePosition;
-		internal static bool held, down, up;
+		internal static bool held, down;
 		internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
 
 		/// <summary>Stand-in only: the host moves the pointer to x, y (pixels from the bottom left) and presses or releases it.</summary>
@@ -388,7 +387,6 @@ namespace UnityEngine
 		{
 			mousePosition = new Vector3(x, y, 0);
 			if (press && !held) down = true;
-			if (!press && held) up = true;
 			held = press;
 		}
 
@@ -397,7 +395,6 @@ namespace UnityEngine
 
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
 		public static bool GetMouseButton(int button) { return button == 0 && held; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 	}
 
@@ -407,7 +404,7 @@ namespace UnityEngine
 		public static int height = 960;
 	}
 
-	public enum SystemLanguage { Chinese, English, Japanese, ChineseSimplified, ChineseTraditional, Korean, Unknown }
+	public enum SystemLanguage { Chinese, English, Japanese, ChineseTraditional }
 
 	public static class Application
 	{
