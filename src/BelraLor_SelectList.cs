@@ -310,7 +310,7 @@ public abstract class BelraLor_SelectList {
 		this.itemNumber--;
 		this.allRow = (itemNumber + (column - 1)) / column;
 		
-		if(cursorX + cursorY * column >= itemNumber) {
+		if(itemNumber > 0 && cursorX + cursorY * column >= itemNumber) {
 			this.cursorX = (itemNumber - 1) % column;
 			this.cursorY = (itemNumber - 1) / column;
 		}
@@ -327,9 +327,13 @@ public abstract class BelraLor_SelectList {
 		for(int i=0;i<dataNumber;i++) {
 			this.data[dnum][i] = this.data[snum][i];
 		}
+		this.aFlag[dnum] = this.aFlag[snum];
 	}
 
 	public virtual int insertItem(int num, String _name) {
+		if(itemNumber >= itemMaxNumber) {
+			return -1;
+		}
 		for(int i=itemNumber-1;i>=num;i--) {
 			copyData(i+1, i);
 		}
@@ -366,7 +370,7 @@ public abstract class BelraLor_SelectList {
 		return true;
 	}
 	
-	public virtual int getNames(string[] names, int num) {
+	public virtual int getNames(ref string[] names, int num) {
 		names = new string[itemNumber];
 		for(int i=0;i<itemNumber;i++) {
 			names[i] = this.name_f[i][num];
@@ -374,7 +378,7 @@ public abstract class BelraLor_SelectList {
 		return itemNumber;
 	}
 	
-	public virtual int getDatas(int[] datas, int num) {
+	public virtual int getDatas(ref int[] datas, int num) {
 		datas = new int[itemNumber];
 		for(int i=0;i<itemNumber;i++) {
 			datas[i] = this.data[i][num];

@@ -979,7 +979,6 @@ public abstract class HpExLib_Adventure : BelraLor_Event
 	{
 		if (this.aObject[objectNum] == null)
 		{
-			this.readEvent(7);
 			return false;
 		}
 		if (this.aObject[objectNum].getImage() == null)
@@ -1390,7 +1389,10 @@ public abstract class HpExLib_Adventure : BelraLor_Event
 	{
 		for (int i = 0; i < this.exFace.Length; i++)
 		{
-			this.exFace[i].active = false;
+			if (this.exFace[i] != null)
+			{
+				this.exFace[i].active = false;
+			}
 		}
 		return false;
 	}

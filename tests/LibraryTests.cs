@@ -68,6 +68,39 @@ public class LibraryTests
 	}
 
 	[Fact]
+	public void InsertSortAndSwapMoveNamesDataAndActiveFlagsTogether()
+	{
+		var (_, list) = List(3);
+		for (int i = 0; i < 3; i++) list.setData(i, 0, 10 + i);
+		list.setActiveFlag(1, false);
+		Assert.Equal(0, list.insertItem(0, "new"));
+		list.sortItem(3, 1);
+		Assert.True(list.changeItem(0, 1));
+		string[] names = null;
+		int[] datas = null;
+		Assert.Equal(4, list.getNames(ref names, 0));
+		Assert.Equal(4, list.getDatas(ref datas, 0));
+		Assert.Equal(new[] { "item1", "new", "item2", "item0" }, names);
+		Assert.Equal(new[] { 11, 10, 12, 10 }, datas);
+		Assert.Equal(new[] { false, true, true, true }, Enumerable.Range(0, 4).Select(list.getActiveFlag));
+	}
+
+	[Fact]
+	public void AFullListTakesNoInsertAndAnEmptiedOneStartsAgainAtTheTop()
+	{
+		var (_, full) = List(8);
+		Assert.Equal(-1, full.insertItem(0, "more"));
+		Assert.Equal(8, full.getItemNumber());
+		Assert.Equal("item0", full.getTargetName());
+
+		var (_, one) = List(1);
+		Assert.Equal(0, one.deleteItem(0));
+		one.entryItem(-1, "a");
+		one.entryItem(-1, "b");
+		Assert.Equal("a", one.getTargetName());
+	}
+
+	[Fact]
 	public void TouchStateTellsStartReleaseAndDisabledTouches()
 	{
 		var gSys = new BelraLor_GSystem();
@@ -93,11 +126,11 @@ public class LibraryTests
 		Assert.False(gSys.checkClick());
 	}
 
-	static ExampleAdventure Adventure(byte[] data)
+	static ExampleAdventure Adventure(byte[] data, params HpExLib_Face[] faces)
 	{
 		var adv = new ExampleAdventure();
 		adv.fastInit2(new BelraLor_GSystem(), 0, new HpExLib_AdventureMessage(new BelraLor_Graphics(640, 960)), 5, new int[4], new int[4], new int[4],
-			new BelraLor_SelectList[0], new BelraLor_Animation[1], new HpExLib_Face[0]);
+			new BelraLor_SelectList[0], new BelraLor_Animation[1], faces);
 		adv.setSystemColor(1, new[] { 0x000000 });
 		adv.startEvent(data, 0, 0);
 		return adv;
@@ -114,6 +147,17 @@ public class LibraryTests
 		Assert.Equal(0x01020304, adv.readEvent(4));
 		Assert.Equal("卵", adv.readEventString());
 		Assert.Equal(12, adv.readPosition[0]);
+	}
+
+	[Fact]
+	public void AnAnimationForAnEmptySlotIsSkippedAndTurningOffAllFacesPassesEmptySlots()
+	{
+		var face = new HpExLib_Face("Hero", "adv_hero", 128, 128) { active = true };
+		var adv = Adventure(new Script().Ev(519).U2(0).U2(320).U2(200).U2(0).U1(0).Ev(BelraLor_Event.EV_TALK).Str("Hero").Str("Hi").Build(), null, face);
+		adv.playAll(0);
+		Assert.Equal("Hero", adv.adMes.title);
+		adv.ms_EV_OFF_FACE_ALL();
+		Assert.False(face.active);
 	}
 
 	[Fact]
