@@ -247,8 +247,11 @@ public class AdMobManager : MonoBehaviour
         interstitial = new InterstitialAd (_unitID);
         interstitial.OnAdClosed += (object sender, EventArgs args) =>
         {
-            interstitial.Destroy();
             RequestInterstitial();
+            if (callback != null)
+            {
+                callback();
+            }
         };
 
         request = new AdRequest.Builder()
@@ -274,10 +277,6 @@ public class AdMobManager : MonoBehaviour
         if (interstitial.IsLoaded())
         {
             interstitial.Show();
-            if (callback != null)
-            {
-                callback();
-            }
         }
         else if (callback != null)
         {
@@ -318,6 +317,17 @@ public class AdMobManager : MonoBehaviour
             rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
             rewardBasedVideo.OnAdClosed += HandleRewardBasedVideoClosed;
             rewardBasedEventHandlersSet = true;
+        }
+    }
+
+    public void OnDestroy()
+    {
+        if (rewardBasedEventHandlersSet)
+        {
+            rewardBasedVideo.OnAdLoaded -= HandleRewardBasedVideoLoaded;
+            rewardBasedVideo.OnAdFailedToLoad -= HandleRewardBasedVideoFailedToLoad;
+            rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
+            rewardBasedVideo.OnAdClosed -= HandleRewardBasedVideoClosed;
         }
     }
 

@@ -27,7 +27,7 @@ public class CameraShake : MonoBehaviour {
             count += deltaTime;
 			float x = Random.Range (-shakeRangeX, shakeRangeX);
 			float y = Random.Range (-shakeRangeY, shakeRangeY);
-			transform.position = new Vector3 (x, y, temp.z);
+			transform.position = new Vector3 (temp.x + x, temp.y + y, temp.z);
 		} else if (transform.position != temp) {
 			transform.position = temp;
 		}

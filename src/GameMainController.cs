@@ -205,13 +205,13 @@ public class GameMainController : MonoBehaviour {
 			goTamagoBig.GetComponent<SpriteRenderer>().sprite = tamagoFunSprite[fun];
 
 			guardSelfDamege++;
+			guardHojoTimer = 4;
 			if (guardSelfDamege > guardSelfDamageMax)
 			{
 				guardSelfDamege = 0;
 				damegeCountUp();
 				guardHojoTimer = 0;
 			}
-			guardHojoTimer = 4;
 		}
 
 		// タイマー減少

@@ -1,7 +1,7 @@
 /*
  * Keeps one ManagerObjectScript alive across scene loads: Instance finds one in the scene on first
  * use and logs an error if there is none, and Awake makes that one persistent while extras destroy
- * their own component.
+ * their whole object, child managers included.
  */
 using UnityEngine;
 
@@ -30,7 +30,7 @@ public class ManagerObjectScript : MonoBehaviour {
     {
         if (this != ManagerObjectScript.Instance)
         {
-            Destroy(this);
+            Destroy(this.gameObject);
             return;
         }
         DontDestroyOnLoad(gameObject);

@@ -6,7 +6,7 @@ public class title_btn_start1 : MonoBehaviour{
     //----------------------------------------------------------------
     private int counter=0;
 
-    private static bool createFlag = false;
+    private bool createFlag = false;
     GameObject goOptionClose;                   // オプションキャンセルボタン
     GameObject goOptionWindow;                  // オプションウィンドウ
     GameObject goTitlebg;

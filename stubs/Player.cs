@@ -78,7 +78,7 @@ namespace UnityEngine
 			foreach (Behaviour b in go.components.OfType<Behaviour>().ToList()) Send(b, message);
 		}
 
-		static void Send(Behaviour b, string message)
+		internal static void Send(Behaviour b, string message)
 		{
 			var key = (b.GetType(), message);
 			if (!messages.TryGetValue(key, out MethodInfo m))

@@ -19,7 +19,7 @@ namespace UnityEngine
 		public static void Destroy(Object obj)
 		{
 			if (obj is GameObject go) go.DestroyTree();
-			else if (obj is Component c) { c.destroyed = true; c.gameObject.components.Remove(c); }
+			else if (obj is Component c) { c.SendOnDestroy(); c.destroyed = true; c.gameObject.components.Remove(c); }
 		}
 
 		public static void DontDestroyOnLoad(Object obj)
@@ -110,7 +110,7 @@ namespace UnityEngine
 		internal void DestroyTree()
 		{
 			foreach (Transform child in transform.children.ToList()) child.gameObject.DestroyTree();
-			foreach (Component c in components) c.destroyed = true;
+			foreach (Component c in components.ToList()) { c.SendOnDestroy(); c.destroyed = true; }
 			destroyed = true;
 			transform.parent?.children.Remove(transform);
 			all.Remove(this);
@@ -139,6 +139,12 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
+
+		/// <summary>As Unity does, a behaviour that has woken hears OnDestroy once.</summary>
+		internal void SendOnDestroy()
+		{
+			if (this is Behaviour b && b.awoken && !destroyed) Player.Send(b, "OnDestroy");
+		}
 
 		internal Component Copy()
 		{

@@ -1,3 +1,4 @@
+using GoogleMobileAds.Api;
 using UnityEngine;
 
 [Collection("engine")]
@@ -88,13 +89,49 @@ public class RuleTests
 		CameraShake shake = null;
 		Player.RegisterScene("camera", () => shake = new GameObject("Main Camera").AddComponent<CameraShake>());
 		Player.LoadScene("camera");
-		shake.transform.position = new Vector3(0, 0, -10);
+		shake.transform.position = new Vector3(2, 1, -10);
 		Player.Step();
 		shake.ShakeStart(0.1f, 0.075f, 0.075f);
 		Player.Step();
 		Player.Step();
-		Assert.NotEqual(new Vector3(0, 0, -10), shake.transform.position);
+		Assert.NotEqual(new Vector3(2, 1, -10), shake.transform.position);
+		Assert.InRange(shake.transform.position.x, 1.925f, 2.075f);
+		Assert.InRange(shake.transform.position.y, 0.925f, 1.075f);
 		for (int i = 0; i < 10; i++) Player.Step();
-		Assert.Equal(new Vector3(0, 0, -10), shake.transform.position);
+		Assert.Equal(new Vector3(2, 1, -10), shake.transform.position);
+	}
+
+	[Fact]
+	public void LoadingTheManagerObjectAgainDropsTheCopyWithItsManagers()
+	{
+		GameObject manager = null;
+		Player.RegisterScene("manager object", () =>
+		{
+			var root = new GameObject("ManagerObject");
+			root.AddComponent<ManagerObjectScript>();
+			manager = new GameObject("SoundManager");
+			manager.transform.SetParent(root.transform);
+		});
+		Player.LoadScene("manager object");
+		GameObject kept = manager;
+		Player.LoadScene("manager object");
+		Assert.True(kept != null);
+		Assert.True(manager == null);
+		UnityEngine.Object.Destroy(kept.transform.parent.gameObject);
+	}
+
+	[Fact]
+	public void AClosedRewardVideoReachesOnlyTheAdManagerThatIsLive()
+	{
+		int overs = 0;
+		Player.RegisterScene("ads", () => new GameObject("AdmobManager").AddComponent<AdMobManager>().gameOver = () => overs++);
+		Player.LoadScene("ads");
+		Player.Step();
+		Player.LoadScene("ads");
+		Player.Step();
+		AdViewer.watchToEnd = false;
+		RewardBasedVideoAd.Instance.Show();
+		AdViewer.watchToEnd = true;
+		Assert.Equal(1, overs);
 	}
 }
