@@ -690,7 +690,7 @@ public class GameMainController : MonoBehaviour {
 
 		if(isGameEnd()) {
 			// ゲームオーバーの処理
-			SingletonMonoBehaviour<GameDataManager>.Instance.SetGameScore(guardCount);
+			GameDataManager.Instance.SetGameScore(guardCount);
 
 			goOkan.GetComponent<Animator>().SetTrigger("OkanGameEndTrigger");
 			goTamagoAll.GetComponent<Animator>().SetTrigger("TamagoAllGameEndTrigger");

@@ -96,7 +96,7 @@ public class GameTitleControllerScript : MonoBehaviour
                     if (goAppStartCanvas.GetComponent<Animator>().GetInteger("On") == 0)
                     {
                         goAppStartCanvas.GetComponent<Animator>().SetInteger("On", 1);
-                        SingletonMonoBehaviour<BelraLor_Audio>.Instance.PlayBGM("bgm01", 0);
+                        BelraLor_Audio.Instance.PlayBGM("bgm01", 0);
                     }
                     if (goAppStartCanvas.GetComponent<Canvas>().enabled == false)
                     {
@@ -118,17 +118,17 @@ public class GameTitleControllerScript : MonoBehaviour
         if (_anime != null)
         {
             _anime.SetInteger("On", 1);
-            goOptionSliderBGM.GetComponent<Slider>().value = SingletonMonoBehaviour<BelraLor_Audio>.Instance.bgmVolume / 100f;
-            goOptionSliderSE.GetComponent<Slider>().value = SingletonMonoBehaviour<BelraLor_Audio>.Instance.soundVolume / 100f;
+            goOptionSliderBGM.GetComponent<Slider>().value = BelraLor_Audio.Instance.bgmVolume / 100f;
+            goOptionSliderSE.GetComponent<Slider>().value = BelraLor_Audio.Instance.soundVolume / 100f;
         }
     }
     public void SetBGMVolume()
     {
-        SingletonMonoBehaviour<BelraLor_Audio>.Instance.SetBGMVolume((int)(goOptionSliderBGM.GetComponent<Slider>().value * 100.0f));
+        BelraLor_Audio.Instance.SetBGMVolume((int)(goOptionSliderBGM.GetComponent<Slider>().value * 100.0f));
     }
     public void SetSEVolume()
     {
-        SingletonMonoBehaviour<BelraLor_Audio>.Instance.SetSEVolume((int)(goOptionSliderSE.GetComponent<Slider>().value * 100.0f));
+        BelraLor_Audio.Instance.SetSEVolume((int)(goOptionSliderSE.GetComponent<Slider>().value * 100.0f));
     }
 
     // オプションキャンバスを閉じる
@@ -138,10 +138,10 @@ public class GameTitleControllerScript : MonoBehaviour
         if (_anime != null)
         {
             _anime.SetInteger("On", 0);
-            SingletonMonoBehaviour<BelraLor_Audio>.Instance.SetBGMVolume((int)(goOptionSliderBGM.GetComponent<Slider>().value * 100.0f));
-            SingletonMonoBehaviour<BelraLor_Audio>.Instance.SetSEVolume((int)(goOptionSliderSE.GetComponent<Slider>().value * 100.0f));
-            PlayerPrefs.SetInt("BgmVolume", SingletonMonoBehaviour<BelraLor_Audio>.Instance.bgmVolume);
-            PlayerPrefs.SetInt("SeVolume", SingletonMonoBehaviour<BelraLor_Audio>.Instance.soundVolume);
+            BelraLor_Audio.Instance.SetBGMVolume((int)(goOptionSliderBGM.GetComponent<Slider>().value * 100.0f));
+            BelraLor_Audio.Instance.SetSEVolume((int)(goOptionSliderSE.GetComponent<Slider>().value * 100.0f));
+            PlayerPrefs.SetInt("BgmVolume", BelraLor_Audio.Instance.bgmVolume);
+            PlayerPrefs.SetInt("SeVolume", BelraLor_Audio.Instance.soundVolume);
             PlayerPrefs.Save();
         }
     }
@@ -186,7 +186,7 @@ public class GameTitleControllerScript : MonoBehaviour
 
     public void PlayButtonSE()
     {
-        SingletonMonoBehaviour<BelraLor_Audio>.Instance.PlaySE("se01");
+        BelraLor_Audio.Instance.PlaySE("se01");
     }
 
 

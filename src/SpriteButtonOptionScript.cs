@@ -12,7 +12,7 @@ public class SpriteButtonOptionScript : MonoBehaviour{
     /// 初期化
     /// </summary>
     void  Start (){
-        SingletonMonoBehaviour<GameManager>.Instance.AddUiObjectList(this.gameObject);
+        GameManager.Instance.AddUiObjectList(this.gameObject);
     }
 
     /// <summary>

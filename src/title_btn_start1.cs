@@ -22,7 +22,7 @@ public class title_btn_start1 : MonoBehaviour{
         Debug.Log("title_btn_start1:Start" + counter);
         this.counter++;
 
-        SingletonMonoBehaviour <GameManager>.Instance.AddUiObjectList(this.gameObject);
+        GameManager.Instance.AddUiObjectList(this.gameObject);
 
         goOptionClose = GameObject.Find("OptionWindowObject/backBlack");
     }
