@@ -95,8 +95,8 @@ public abstract class BelraLor_SelectList {
 	}
 	
 	public void fastInit(int itemMaxNumber, int nameNumber, int dataNumber) {
-		this.slowDownRate = (float)0.7;
-		this.minSpeed = (float)4.0;
+		this.slowDownRate = 0.7f;
+		this.minSpeed = 4.0f;
 		this.slipSpeed = 3;
 		this.edgeMovePoint = 3;
 		this.touchNow = false;
@@ -105,7 +105,7 @@ public abstract class BelraLor_SelectList {
 		this.pageDrugger = -1;
 		this.pageUpDown = 0;
 		this.pageDrugTimer = 0;
-		this.moveSpeed = (float)0.0;
+		this.moveSpeed = 0f;
 		this.drugOldY = -100;
 		
 		setInit(itemMaxNumber, nameNumber, dataNumber);
@@ -154,7 +154,7 @@ public abstract class BelraLor_SelectList {
 		this.cursorX = 0;
 		this.cursorY = 0;
 		this.drawStyle = DRAW_STYLE_BUTTON;
-		this.moveSpeed = (float)0;
+		this.moveSpeed = 0;
 		this.movedY = 0;
 		this.drugOldY = -100;
 		this.pinchWidth = 80;
@@ -290,8 +290,8 @@ public abstract class BelraLor_SelectList {
 		this.namePosFlag[num][pos] = flag;
 	}
 	
-	public virtual void setData(int num, int pos, int valume) {
-		this.data[num][pos] = valume;
+	public virtual void setData(int num, int pos, int value) {
+		this.data[num][pos] = value;
 	}
 
 	public virtual int getData(int num, int pos) {

@@ -173,12 +173,12 @@ public abstract class HpExLib_Adventure : BelraLor_Event
 		{
 			if (this.exFace[i] != null)
 			{
-				bool actFLag = false;
+				bool actFlag = false;
 				if (this.adMes.isActive && this.adMes.talkingNow && this.adMes.title != null && !this.Strcmp(this.adMes.title, this.exFace[i].faceName))
 				{
-					actFLag = true;
+					actFlag = true;
 				}
-				this.exFace[i].math(this.gSys, actFLag);
+				this.exFace[i].math(this.gSys, actFlag);
 			}
 		}
 	}
@@ -191,39 +191,39 @@ public abstract class HpExLib_Adventure : BelraLor_Event
 	}
 	public virtual void bgDraw()
 	{
-		int num = 0;
+		int i = 0;
 		do
 		{
-			if (this.bgImage[num] == null)
+			if (this.bgImage[i] == null)
 			{
 				break;
 			}
-			this.g.drawScaleRegion(this.bgImage[num], this.bgX[num], this.bgY[num], this.bgW[num], this.bgH[num], this.bgDx[num], this.bgDy[num], this.bgDw[num], this.bgDh[num], this.g.LEFT | this.g.TOP);
-			this.bgVAddX[num] += this.bgVx[num];
-			this.bgVAddY[num] += this.bgVy[num];
-			this.bgX[num] += this.bgVAddX[num] / 10;
-			this.bgY[num] += this.bgVAddY[num] / 10;
-			if (this.bgX[num] < 0)
+			this.g.drawScaleRegion(this.bgImage[i], this.bgX[i], this.bgY[i], this.bgW[i], this.bgH[i], this.bgDx[i], this.bgDy[i], this.bgDw[i], this.bgDh[i], this.g.LEFT | this.g.TOP);
+			this.bgVAddX[i] += this.bgVx[i];
+			this.bgVAddY[i] += this.bgVy[i];
+			this.bgX[i] += this.bgVAddX[i] / 10;
+			this.bgY[i] += this.bgVAddY[i] / 10;
+			if (this.bgX[i] < 0)
 			{
-				this.bgX[num] = 0;
+				this.bgX[i] = 0;
 			}
-			if (this.bgY[num] < 0)
+			if (this.bgY[i] < 0)
 			{
-				this.bgY[num] = 0;
+				this.bgY[i] = 0;
 			}
-			if (this.bgX[num] + this.bgW[num] > this.bgImage[num].bg.width)
+			if (this.bgX[i] + this.bgW[i] > this.bgImage[i].bg.width)
 			{
-				this.bgX[num] = this.bgImage[num].bg.width - this.bgW[num];
+				this.bgX[i] = this.bgImage[i].bg.width - this.bgW[i];
 			}
-			if (this.bgY[num] + this.bgH[num] > this.bgImage[num].bg.height)
+			if (this.bgY[i] + this.bgH[i] > this.bgImage[i].bg.height)
 			{
-				this.bgY[num] = this.bgImage[num].bg.height - this.bgH[num];
+				this.bgY[i] = this.bgImage[i].bg.height - this.bgH[i];
 			}
-			this.bgVAddX[num] %= 10;
-			this.bgVAddY[num] %= 10;
-			num++;
+			this.bgVAddX[i] %= 10;
+			this.bgVAddY[i] %= 10;
+			i++;
 		}
-		while (num < 4);
+		while (i < 4);
 	}
 	public virtual void mainDraw()
 	{
@@ -268,7 +268,7 @@ public abstract class HpExLib_Adventure : BelraLor_Event
 		}
 		for (int i = 0; i < colorDataLength; i++)
 		{
-			this.setSystemColorOne(i, (int)(sysColor[i][0] & 255), (int)(sysColor[i][1] & 255), (int)(sysColor[i][2] & 255));
+			this.setSystemColorOne(i, sysColor[i][0] & 255, sysColor[i][1] & 255, sysColor[i][2] & 255);
 		}
 	}
 	public virtual void setSystemColor(int colorDataLength, int[][] sysColor)
@@ -315,8 +315,8 @@ public abstract class HpExLib_Adventure : BelraLor_Event
 		case 501:
 			return this.ms_EV_FAD();
 		case 502:
-			this.ex[0] = (int)((short)this.readEvent(2));
-			this.ex[1] = (int)((short)this.readEvent(2));
+			this.ex[0] = (short)this.readEvent(2);
+			this.ex[1] = (short)this.readEvent(2);
 			this.ex[2] = this.readEvent(2);
 			return this.ms_EV_FLASH(this.ex[0], this.ex[1], this.ex[2]);
 		case 503:
@@ -329,8 +329,8 @@ public abstract class HpExLib_Adventure : BelraLor_Event
 		}
 		case 509:
 		{
-			int soundKind = (int)((short)this.readEvent(2));
-			int sound = (int)((short)this.readEvent(2));
+			int soundKind = (short)this.readEvent(2);
+			int sound = (short)this.readEvent(2);
 			return this.ms_EV_TALK_SOUND(soundKind, sound);
 		}
 		case 510:
@@ -738,7 +738,7 @@ public abstract class HpExLib_Adventure : BelraLor_Event
 			for (int i = 1; i < 8; i++)
 			{
 				this.setColor(this.fadColor, 256 * (8 - i) / 8);
-				this.g.fillRect((float)(-(float)this.g.orgX) + (float)this.g.screenWidth * (float)this.fadTimer / (float)(this.fadSpeed * 2) + (float)((i - 1) * 8), (float)(-(float)this.g.orgY), 8f, (float)this.g.screenHeight);
+				this.g.fillRect(-this.g.orgX + (float)this.g.screenWidth * this.fadTimer / (this.fadSpeed * 2) + (i - 1) * 8, -this.g.orgY, 8f, this.g.screenHeight);
 			}
 			this.fadTimer++;
 			break;
@@ -754,7 +754,7 @@ public abstract class HpExLib_Adventure : BelraLor_Event
 			for (int i = 1; i < 8; i++)
 			{
 				this.setColor(this.fadColor, 256 * (8 - i) / 8);
-				this.g.fillRect((float)(-(float)this.g.orgX) + (float)this.g.screenWidth * (float)(this.fadSpeed * 2 - (this.fadTimer + 1)) / (float)(this.fadSpeed * 2) + (float)((i - 1) * 8), (float)(-(float)this.g.orgY), 8f, (float)this.g.screenHeight);
+				this.g.fillRect(-this.g.orgX + (float)this.g.screenWidth * (this.fadSpeed * 2 - (this.fadTimer + 1)) / (this.fadSpeed * 2) + (i - 1) * 8, -this.g.orgY, 8f, this.g.screenHeight);
 			}
 			this.fadTimer++;
 			break;
@@ -767,11 +767,11 @@ public abstract class HpExLib_Adventure : BelraLor_Event
 				break;
 			}
 			this.setColor(this.fadColor, 255);
-			this.g.fillRect((float)(-(float)this.g.orgX + this.g.screenWidth) - (float)this.g.screenWidth * (float)this.fadTimer / (float)(this.fadSpeed * 2), (float)(-(float)this.g.orgY), (float)this.g.screenWidth * (float)this.fadTimer / (float)(this.fadSpeed * 2), (float)this.g.screenHeight);
+			this.g.fillRect(-this.g.orgX + this.g.screenWidth - (float)this.g.screenWidth * this.fadTimer / (this.fadSpeed * 2), -this.g.orgY, (float)this.g.screenWidth * this.fadTimer / (this.fadSpeed * 2), this.g.screenHeight);
 			for (int i = 1; i < 8; i++)
 			{
 				this.setColor(this.fadColor, 256 * (8 - i) / 8);
-				this.g.fillRect((float)(-(float)this.g.orgX + this.g.screenWidth) - (float)this.g.screenWidth * (float)this.fadTimer / (float)(this.fadSpeed * 2) - (float)i * 8f, (float)(-(float)this.g.orgY), 8f, (float)this.g.screenHeight);
+				this.g.fillRect(-this.g.orgX + this.g.screenWidth - (float)this.g.screenWidth * this.fadTimer / (this.fadSpeed * 2) - i * 8f, -this.g.orgY, 8f, this.g.screenHeight);
 			}
 			this.fadTimer++;
 			break;
@@ -783,11 +783,11 @@ public abstract class HpExLib_Adventure : BelraLor_Event
 				break;
 			}
 			this.setColor(this.fadColor, 255);
-			this.g.fillRect((float)(-(float)this.g.orgX + this.g.screenWidth) - (float)this.g.screenWidth * (float)(this.fadSpeed * 2 - (this.fadTimer + 1)) / (float)(this.fadSpeed * 2), (float)(-(float)this.g.orgY), (float)this.g.screenWidth * (float)(this.fadSpeed * 2 - (this.fadTimer + 1)) / (float)(this.fadSpeed * 2), (float)this.g.screenHeight);
+			this.g.fillRect(-this.g.orgX + this.g.screenWidth - (float)this.g.screenWidth * (this.fadSpeed * 2 - (this.fadTimer + 1)) / (this.fadSpeed * 2), -this.g.orgY, (float)this.g.screenWidth * (this.fadSpeed * 2 - (this.fadTimer + 1)) / (this.fadSpeed * 2), this.g.screenHeight);
 			for (int i = 1; i < 8; i++)
 			{
 				this.setColor(this.fadColor, 256 * (8 - i) / 8);
-				this.g.fillRect((float)(-(float)this.g.orgX + this.g.screenWidth) - (float)this.g.screenWidth * (float)(this.fadSpeed * 2 - (this.fadTimer + 1)) / (float)(this.fadSpeed * 2) - (float)i * 8f, (float)(-(float)this.g.orgY), 8f, (float)this.g.screenHeight);
+				this.g.fillRect(-this.g.orgX + this.g.screenWidth - (float)this.g.screenWidth * (this.fadSpeed * 2 - (this.fadTimer + 1)) / (this.fadSpeed * 2) - i * 8f, -this.g.orgY, 8f, this.g.screenHeight);
 			}
 			this.fadTimer++;
 			break;
@@ -804,7 +804,7 @@ public abstract class HpExLib_Adventure : BelraLor_Event
 			for (int i = 1; i < 8; i++)
 			{
 				this.setColor(this.fadColor, 256 * (8 - i) / 8);
-				this.g.fillRect((float)(-(float)this.g.orgX), (float)(-(float)this.g.orgY) + (float)this.g.screenHeight * (float)this.fadTimer / (float)(this.fadSpeed * 2) + (float)((i - 1) * 8), (float)this.g.screenWidth, 8f);
+				this.g.fillRect(-this.g.orgX, -this.g.orgY + (float)this.g.screenHeight * this.fadTimer / (this.fadSpeed * 2) + (i - 1) * 8, this.g.screenWidth, 8f);
 			}
 			this.fadTimer++;
 			break;
@@ -820,7 +820,7 @@ public abstract class HpExLib_Adventure : BelraLor_Event
 			for (int i = 1; i < 8; i++)
 			{
 				this.setColor(this.fadColor, 256 * (8 - i) / 8);
-				this.g.fillRect((float)(-(float)this.g.orgX), (float)(-(float)this.g.orgY) + (float)this.g.screenHeight * (float)(this.fadSpeed * 2 - (this.fadTimer + 1)) / (float)(this.fadSpeed * 2) + (float)((i - 1) * 8), (float)this.g.screenWidth, 8f);
+				this.g.fillRect(-this.g.orgX, -this.g.orgY + (float)this.g.screenHeight * (this.fadSpeed * 2 - (this.fadTimer + 1)) / (this.fadSpeed * 2) + (i - 1) * 8, this.g.screenWidth, 8f);
 			}
 			this.fadTimer++;
 			break;
@@ -833,11 +833,11 @@ public abstract class HpExLib_Adventure : BelraLor_Event
 				break;
 			}
 			this.setColor(this.fadColor, 255);
-			this.g.fillRect((float)(-(float)this.g.orgX), (float)(-(float)this.g.orgY + this.g.screenHeight) - (float)this.g.screenHeight * (float)this.fadTimer / (float)(this.fadSpeed * 2), (float)this.g.screenWidth, (float)this.g.screenHeight * (float)this.fadTimer / (float)(this.fadSpeed * 2));
+			this.g.fillRect(-this.g.orgX, -this.g.orgY + this.g.screenHeight - (float)this.g.screenHeight * this.fadTimer / (this.fadSpeed * 2), this.g.screenWidth, (float)this.g.screenHeight * this.fadTimer / (this.fadSpeed * 2));
 			for (int i = 1; i < 8; i++)
 			{
 				this.setColor(this.fadColor, 256 * (8 - i) / 8);
-				this.g.fillRect((float)(-(float)this.g.orgX), (float)(-(float)this.g.orgY + this.g.screenHeight) - (float)this.g.screenHeight * (float)this.fadTimer / (float)(this.fadSpeed * 2) - (float)i * 8f, (float)this.g.screenWidth, 8f);
+				this.g.fillRect(-this.g.orgX, -this.g.orgY + this.g.screenHeight - (float)this.g.screenHeight * this.fadTimer / (this.fadSpeed * 2) - i * 8f, this.g.screenWidth, 8f);
 			}
 			this.fadTimer++;
 			break;
@@ -849,11 +849,11 @@ public abstract class HpExLib_Adventure : BelraLor_Event
 				break;
 			}
 			this.setColor(this.fadColor, 255);
-			this.g.fillRect((float)(-(float)this.g.orgX), (float)(-(float)this.g.orgY + this.g.screenHeight) - (float)this.g.screenHeight * (float)(this.fadSpeed * 2 - (this.fadTimer + 1)) / (float)(this.fadSpeed * 2), (float)this.g.screenWidth, (float)this.g.screenHeight * (float)(this.fadSpeed * 2 - (this.fadTimer + 1)) / (float)(this.fadSpeed * 2));
+			this.g.fillRect(-this.g.orgX, -this.g.orgY + this.g.screenHeight - (float)this.g.screenHeight * (this.fadSpeed * 2 - (this.fadTimer + 1)) / (this.fadSpeed * 2), this.g.screenWidth, (float)this.g.screenHeight * (this.fadSpeed * 2 - (this.fadTimer + 1)) / (this.fadSpeed * 2));
 			for (int i = 1; i < 8; i++)
 			{
 				this.setColor(this.fadColor, 256 * (8 - i) / 8);
-				this.g.fillRect((float)(-(float)this.g.orgX), (float)(-(float)this.g.orgY + this.g.screenHeight) - (float)this.g.screenHeight * (float)(this.fadSpeed * 2 - (this.fadTimer + 1)) / (float)(this.fadSpeed * 2) - (float)i * 8f, (float)this.g.screenWidth, 8f);
+				this.g.fillRect(-this.g.orgX, -this.g.orgY + this.g.screenHeight - (float)this.g.screenHeight * (this.fadSpeed * 2 - (this.fadTimer + 1)) / (this.fadSpeed * 2) - i * 8f, this.g.screenWidth, 8f);
 			}
 			this.fadTimer++;
 			break;
@@ -944,15 +944,15 @@ public abstract class HpExLib_Adventure : BelraLor_Event
 	}
 	public virtual bool ms_EV_TEXT_SHADOW()
 	{
-		int red = (int)((short)this.readEvent(2));
+		int red = (short)this.readEvent(2);
 		if (red < 0)
 		{
 			this.adMes.setShadow(0, 0, 0);
 			return false;
 		}
-		int green = (int)((short)this.readEvent(2));
-		int blue = (int)((short)this.readEvent(2));
-		int alpha = (int)((short)this.readEvent(2));
+		int green = (short)this.readEvent(2);
+		int blue = (short)this.readEvent(2);
+		int alpha = (short)this.readEvent(2);
 		int color = this.g.getColorOfRGBA(red, green, blue, alpha);
 		this.adMes.setShadow(color, 1, 1);
 		return false;
@@ -1068,8 +1068,8 @@ public abstract class HpExLib_Adventure : BelraLor_Event
 	}
 	public virtual bool ms_EV_TALK_AUTO()
 	{
-		float milliseconds = (float)this.readEvent(2);
-		this.autoNextTime = (int)(milliseconds / (1000f / (float)this.gSys.fps));
+		float milliseconds = this.readEvent(2);
+		this.autoNextTime = (int)(milliseconds / (1000f / this.gSys.fps));
 		if (milliseconds == 0f)
 		{
 			this.autoNextTime = 0;
@@ -1208,7 +1208,7 @@ public abstract class HpExLib_Adventure : BelraLor_Event
 		int charnum = this.readEvent(2);
 		int scale = this.readEvent(2);
 		int count = this.readEvent(2);
-		this.exFace[charnum].changeScale((float)scale / 100f, count);
+		this.exFace[charnum].changeScale(scale / 100f, count);
 		return false;
 	}
 	public virtual bool ms_EV_ALPHA_FACE()
@@ -1272,14 +1272,14 @@ public abstract class HpExLib_Adventure : BelraLor_Event
 			this.telopData[i][1] = 0;
 		}
 	}
-	public virtual void SetTelop(int unu, string str)
+	public virtual void SetTelop(int num, string str)
 	{
-		this.telopstring[unu] = str;
+		this.telopstring[num] = str;
 	}
-	public virtual void InitTelop(int lenght)
+	public virtual void InitTelop(int length)
 	{
 		this.telopCount = 0;
-		this.telopLength = lenght;
+		this.telopLength = length;
 		this.telopTimer = 0;
 		for (int i = 0; i < 100; i++)
 		{
@@ -1305,7 +1305,7 @@ public abstract class HpExLib_Adventure : BelraLor_Event
 					{
 						if (this.telopData[j][0] < 0)
 						{
-							this.telopData[j][0] = (int)((short)this.telopCount);
+							this.telopData[j][0] = (short)this.telopCount;
 							this.telopData[j][1] = 19;
 							this.telopCount++;
 							if (this.telopCount == this.telopLength)
@@ -1480,12 +1480,12 @@ public abstract class HpExLib_Adventure : BelraLor_Event
 		{
 			if (this.exFace[i] != null)
 			{
-				bool actFLag = false;
+				bool actFlag = false;
 				if (this.adMes.isActive && this.adMes.talkingNow && this.adMes.title != null && !this.Strcmp(this.adMes.title, this.exFace[i].faceName))
 				{
-					actFLag = true;
+					actFlag = true;
 				}
-				this.exFace[i].math(this.gSys, actFLag);
+				this.exFace[i].math(this.gSys, actFlag);
 			}
 		}
 	}
