@@ -116,22 +116,12 @@ public class AdMobManager : MonoBehaviour
     /// </summary>
     public void RequestBanner()
     {
-        #if UNITY_ANDROID
-                string adUnitId = "ca-app-pub-3940256099942544/6300978111";
-        #elif UNITY_IPHONE
-     string adUnitId = "ca-app-pub-3940256099942544/6300978111";
-        #else
-                string adUnitId = "ca-app-pub-3940256099942544/6300978111";
-        #endif
-
-        string _unitID = adUnitId;
-        _unitID = Android_Banner;
         if (bannerView != null)
         {
             bannerView.Destroy();
             bannerView = null;
         }
-        bannerView = new BannerView (_unitID, AdSize.SmartBanner, AdPosition.Top);
+        bannerView = new BannerView (Android_Banner, AdSize.SmartBanner, AdPosition.Top);
 
         AdRequest request = new AdRequest.Builder()
                 .AddTestDevice("SIMULATOR")
@@ -170,22 +160,12 @@ public class AdMobManager : MonoBehaviour
     /// </summary>
     public void RequestRectangle()
     {
-#if UNITY_ANDROID
-        string adUnitId = "ca-app-pub-3940256099942544/6300978111";
-#elif UNITY_IPHONE
-     string adUnitId = "ca-app-pub-3940256099942544/6300978111";
-#else
-        string adUnitId = "ca-app-pub-3940256099942544/6300978111";
-#endif
-
-        string _unitID = adUnitId;
-        _unitID = Android_Rectangle;
         if (rectangleView != null)
         {
             rectangleView.Destroy();
             rectangleView = null;
         }
-        rectangleView = new BannerView(_unitID, AdSize.MediumRectangle , AdPosition.Center);
+        rectangleView = new BannerView(Android_Rectangle, AdSize.MediumRectangle , AdPosition.Center);
 
         AdRequest request = new AdRequest.Builder()
                 .AddTestDevice("SIMULATOR")
@@ -229,22 +209,11 @@ public class AdMobManager : MonoBehaviour
 
     public void RequestInterstitial()
     {
-
-#if UNITY_ANDROID
-        string adUnitId = "ca-app-pub-3940256099942544/1033173712";
-#elif UNITY_IPHONE
-     string adUnitId = "ca-app-pub-3940256099942544/1033173712";
-#else
-        string adUnitId = "ca-app-pub-3940256099942544/1033173712";
-#endif
-
-        string _unitID = adUnitId;
-        _unitID = Android_Interstitial;
         if (interstitial != null)
         {
             interstitial.Destroy();
         }
-        interstitial = new InterstitialAd (_unitID);
+        interstitial = new InterstitialAd (Android_Interstitial);
         interstitial.OnAdClosed += (object sender, EventArgs args) =>
         {
             RequestInterstitial();
@@ -293,13 +262,10 @@ public class AdMobManager : MonoBehaviour
 
     public void RequestRewardBasedVideo()
     {
-        string rewardBasedVideoAdUnitId = string.Empty;
-        AdRequest request;
-
-        rewardBasedVideoAdUnitId = Android_RewardVideo;
+        string rewardBasedVideoAdUnitId = Android_RewardVideo;
 
         //Test用
-        request = new AdRequest.Builder()
+        AdRequest request = new AdRequest.Builder()
             .AddTestDevice("SIMULATOR")
             .Build();
 

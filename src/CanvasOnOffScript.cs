@@ -9,7 +9,6 @@ public class CanvasOnOffScript : MonoBehaviour {
 		Animator animator = GetComponent<Animator>();
 		if(animator!=null)
 		{
-			int now = animator.GetInteger("On");
 			if(val < 0)	{	val = 0;	}
 			if(val > 5)	{	val = 5;	}
 			animator.SetInteger("On",val);

@@ -542,8 +542,6 @@ public class GameMainController : MonoBehaviour {
 								if(randomProb < 0) {
 									goOkanUde.GetComponent<Animator>().speed = 1.0f / timeMaker;
 									goOkanUde.GetComponent<Animator>().SetTrigger("OkanAttackTrigger"); // アニメーション開始
-									goOkanUde.GetComponent<Animator>().speed = 1.0f / timeMaker;
-									goOkanUde.GetComponent<Animator>().SetTrigger("OkanAttackTrigger"); // アニメーション開始
 									nextAttackTime = plusTime;
 
 									if(okanState == 1 || okanState == 10) {

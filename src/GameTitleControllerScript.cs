@@ -26,10 +26,8 @@ public class GameTitleControllerScript : MonoBehaviour
         
         goGameLoadingImage.GetComponent<Image>().sprite = BelraLor_GSystem.createResourceSprite("GameLoadingImage", 1);
 
-        byte[] byteTexture;
         GameObject goTitleBG = GameObject.Find("GameTitleController/title_bg_new");
-        Sprite spTitlebg = goTitleBG.GetComponent<SpriteRenderer>().sprite;
-        byteTexture = (Resources.Load("title_bg_new") as TextAsset).bytes;
+        byte[] byteTexture = (Resources.Load("title_bg_new") as TextAsset).bytes;
         Texture2D texTitlebg = new Texture2D(2, 2);
         texTitlebg.LoadImage(byteTexture);
         goTitleBG.GetComponent<SpriteRenderer>().sprite = Sprite.Create(texTitlebg, new Rect(0, 0, texTitlebg.width, texTitlebg.height), Vector2.one * 0.5f);
@@ -91,7 +89,7 @@ public class GameTitleControllerScript : MonoBehaviour
                 {
                     goAppStartCanvas.SetActive(false);
                 }
-                if ((DateTime.Now.Ticks - startTime.Ticks) / 10000000.0 > 3)
+                if ((DateTime.Now.Ticks - startTime.Ticks) / (double)TimeSpan.TicksPerSecond > 3)
                 {
                     if (goAppStartCanvas.GetComponent<Animator>().GetInteger("On") == 0)
                     {

@@ -34,9 +34,9 @@ public class MainCamera : MonoBehaviour
 
         //スクリーンサイズに合わせて，仮想ビューの大きさを計算
         //インスコープ四角形
-        widthRatio = (float)Screen.width / inscribedVirtualWidth;
+        widthRatio = Screen.width / inscribedVirtualWidth;
 
-        heightRatio = (float)Screen.height / inscribedVirtualHeight;
+        heightRatio = Screen.height / inscribedVirtualHeight;
 
         // On a 1080 by 2340 screen, widthRatio is 1.6875 and heightRatio 2.4375, so the width
         // stays 640 and the height becomes 2340 / 1.6875 ≈ 1386.7.
@@ -58,10 +58,8 @@ public class MainCamera : MonoBehaviour
         }
 
         //スクリーンサイズに合わせて，カメラのサイズを計算
-        float cameraSizeV;
-
         //オーソグラフィックカメラの設定
-        cameraSizeV = (virtualHeight / 2) / pixelPerUnit;
+        float cameraSizeV = (virtualHeight / 2) / pixelPerUnit;
 
         // orthographicSize is half the visible height in world units, so that example gives 1386.7
         // / 2 / 100 ≈ 6.93.

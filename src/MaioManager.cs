@@ -45,7 +45,7 @@ public class MaioManager : MonoBehaviour
         {
             Maio.Show();
         }
-        canMaio = Maio.CanShow() ? true : false;
+        canMaio = Maio.CanShow();
     }
     //---------------------------
     //
@@ -99,7 +99,7 @@ public class MaioManager : MonoBehaviour
 
     public void GetLoadedState()
     {
-        canMaio = Maio.CanShow() ? true : false;
+        canMaio = Maio.CanShow();
     }
 
 }

@@ -146,9 +146,7 @@ public class SceneChangeManager : MonoBehaviour
     /// </summary>
     void DisenableUiAll()
     {
-        List<GameObject> tmp = GameManager.Instance.GetGameUiObjectList();
-
-        foreach (GameObject gameObj in tmp)
+        foreach (GameObject gameObj in GameManager.Instance.GetGameUiObjectList())
         {
             if (gameObj.GetComponent<title_btn_start1>() != null)
             {
