@@ -202,9 +202,9 @@ public class RewardVideoScript : MonoBehaviour
         }
     }
 
-    public void SetInvokeTrigger(bool foobar)
+    public void SetInvokeTrigger(bool trigger)
     {
-        invokeTrigger = foobar;
+        invokeTrigger = trigger;
         window.SetActive(false);
     }
 

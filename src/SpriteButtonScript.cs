@@ -4,6 +4,7 @@
  * event.
  */
 using UnityEngine;
+using UnityEngine.Serialization;
 using UnityEngine.UI;
 
 public class SpriteButtonScript : MonoBehaviour
@@ -34,7 +35,7 @@ public class SpriteButtonScript : MonoBehaviour
     }
 
 
-    [UnityEngine.Serialization.FormerlySerializedAsAttribute("onClick")]
+    [FormerlySerializedAs("onClick")]
     [SerializeField]
     private Button.ButtonClickedEvent m_OnClick = new Button.ButtonClickedEvent();
 
