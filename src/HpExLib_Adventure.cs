@@ -58,20 +58,14 @@ public abstract class HpExLib_Adventure : BelraLor_Event
 	protected bool FlasFadFlag;
 	public void fastInit2(BelraLor_GSystem gSys, int tempResDev, HpExLib_AdventureMessage adMes, int eventMaxNumber, int[] t, int[] p, int[] ef, BelraLor_SelectList[] sList, BelraLor_Animation[] aObject, HpExLib_Face[] exFace)
 	{
-		int i = 0;
-		do
+		for (int i = 0; i < 64; i++)
 		{
 			this.facePos[i] = new int[3];
-			i++;
 		}
-		while (i < 64);
-		i = 0;
-		do
+		for (int i = 0; i < 100; i++)
 		{
 			this.telopData[i] = new int[2];
-			i++;
 		}
-		while (i < 100);
 		this.fadSpeed = 4;
 		this.flashTimer = -1;
 		this.flashColorNum = 0;
@@ -191,8 +185,7 @@ public abstract class HpExLib_Adventure : BelraLor_Event
 	}
 	public virtual void bgDraw()
 	{
-		int i = 0;
-		do
+		for (int i = 0; i < 4; i++)
 		{
 			if (this.bgImage[i] == null)
 			{
@@ -221,9 +214,7 @@ public abstract class HpExLib_Adventure : BelraLor_Event
 			}
 			this.bgVAddX[i] %= 10;
 			this.bgVAddY[i] %= 10;
-			i++;
 		}
-		while (i < 4);
 	}
 	public virtual void mainDraw()
 	{
